@@ -37,6 +37,21 @@ namespace GoldenEye
         {
             InitializeComponent();
         }
+        public GoldenEye(String[] args) : this()
+        {
+            foreach (String arg in args)                    // a file name, or the Updater's key word with the file name
+            {
+                if (arg.StartsWith(GlobalScope.Globals.CalledByUpdaterKeyWord))
+                {
+                    _CalledByUpdater = true;
+                    _FileFromCommandLine = GlobalScope.Globals.SpaceIn(arg.Substring(GlobalScope.Globals.CalledByUpdaterKeyWord.Length));
+                }
+                else
+                {
+                    _FileFromCommandLine = arg;
+                }
+            }
+        }
         #endregion
         #region Form Load
         private void GoldenEye_Load(object sender, System.EventArgs e)
@@ -66,6 +81,7 @@ namespace GoldenEye
                 {
                     MessageBox.Show("You can only run " + GlobalScope.Globals.SoftwareDescription + " locally!", GlobalScope.Globals.SoftwareDescription, MessageBoxButtons.OK, MessageBoxIcon.Error);
                     Application.Exit();
+                    return;
                 }
             }
             
@@ -73,7 +89,7 @@ namespace GoldenEye
             #endregion status check
             #region Update checks
             String _PathToServerUpdaterhFile = GlobalScope.Globals.PathToServerVersion + "\\" + GlobalScope.Globals.UpdaterExeFile;
-            String _PathToLocalUpdaterFile = GlobalScope.Globals.CurrentDir + "\\" + GlobalScope.Globals.UpdaterExeFile;
+            String _PathToLocalUpdaterFile = GlobalScope.Globals.CurrentExe.DirectoryName + "\\" + GlobalScope.Globals.UpdaterExeFile;
             if (File.Exists(_PathToServerUpdaterhFile))
             {
                 FileInfo _ServerFileInfo = new FileInfo(_PathToServerUpdaterhFile);
@@ -590,7 +606,7 @@ namespace GoldenEye
             string _Dir = fileinfo.DirectoryName;
             string _Ext = fileinfo.Extension;
             string _Name = fileinfo.Name.Replace(fileinfo.Extension, "");
-            String _SaveFilename = _Dir + @"\" + _Name + string.Format("_C{0:00}",_Percentage) + _Ext;
+            String _SaveFilename = Path.Combine(_Dir, _Name + string.Format("_C{0:00}",_Percentage) + _Ext);
             try
             {
                 if (File.Exists(_SaveFilename))

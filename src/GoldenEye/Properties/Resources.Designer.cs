@@ -1,0 +1,37 @@
+namespace GoldenEye.Properties
+{
+    /// <summary>
+    /// A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    internal class Resources
+    {
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        /// <summary>
+        /// Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        internal static global::System.Resources.ResourceManager ResourceManager
+        {
+            get
+            {
+                if (object.ReferenceEquals(resourceMan, null))
+                {
+                    resourceMan = new global::System.Resources.ResourceManager("GoldenEye.Properties.Resources", typeof(Resources).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+
+        /// <summary>
+        /// Looks up a localized resource of type System.Drawing.Bitmap.
+        /// </summary>
+        internal static global::System.Drawing.Bitmap icon_goldeneye
+        {
+            get
+            {
+                object obj = ResourceManager.GetObject("icon_goldeneye");
+                return ((global::System.Drawing.Bitmap)(obj));
+            }
+        }
+    }
+}
