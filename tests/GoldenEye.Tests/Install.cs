@@ -49,9 +49,11 @@ namespace GoldenEye.Tests
         {
             using (Process p = Process.Start(new ProcessStartInfo(program, args) { UseShellExecute = false, RedirectStandardOutput = true }))
             {
-                string output = p.StandardOutput.ReadToEnd();
-                Assert.True(p.WaitForExit(10000));
-                return output;
+                bool ended = p.WaitForExit(10000);
+                if (!ended)
+                    p.Kill();
+                Assert.True(ended);
+                return p.StandardOutput.ReadToEnd();
             }
         }
 
