@@ -76,12 +76,12 @@ namespace GlobalScope
                 string Line4 = string.Format("   {0}", Description);
                 // AppendText creates the file when it does not exist yet; the using block closes
                 // it so other users can append next.
-                using (StreamWriter sr = File.AppendText(GlobalScope.Globals.UserRegistrationFilePath))
+                using (StreamWriter sw = File.AppendText(GlobalScope.Globals.UserRegistrationFilePath))
                 {
-                    sr.WriteLine(Line1);
-                    sr.WriteLine(Line2);
-                    sr.WriteLine(Line3);
-                    sr.WriteLine(Line4);
+                    sw.WriteLine(Line1);
+                    sw.WriteLine(Line2);
+                    sw.WriteLine(Line3);
+                    sw.WriteLine(Line4);
                 }
             }
             catch { }

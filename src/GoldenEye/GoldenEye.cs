@@ -88,17 +88,17 @@ namespace GoldenEye
             GlobalScope.Globals.RegisterUser(GlobalScope.Globals.SoftwareDescription + " (v" + GlobalScope.Globals.BuildVersion + ")");
             #endregion status check
             #region Update checks
-            String _PathToServerUpdaterhFile = GlobalScope.Globals.PathToServerVersion + "\\" + GlobalScope.Globals.UpdaterExeFile;
+            String _PathToServerUpdaterFile = GlobalScope.Globals.PathToServerVersion + "\\" + GlobalScope.Globals.UpdaterExeFile;
             String _PathToLocalUpdaterFile = GlobalScope.Globals.CurrentExe.DirectoryName + "\\" + GlobalScope.Globals.UpdaterExeFile;
-            if (File.Exists(_PathToServerUpdaterhFile))
+            if (File.Exists(_PathToServerUpdaterFile))
             {
-                FileInfo _ServerFileInfo = new FileInfo(_PathToServerUpdaterhFile);
+                FileInfo _ServerFileInfo = new FileInfo(_PathToServerUpdaterFile);
                 FileInfo _LocalFileInfo = new FileInfo(_PathToLocalUpdaterFile);
                 if (_LocalFileInfo.LastWriteTimeUtc < _ServerFileInfo.LastWriteTimeUtc) // local Updater EXE should be newer than the one on the server
                 {
                     try
                     {
-                        File.Copy(_PathToServerUpdaterhFile, _PathToLocalUpdaterFile, true);     // local copy force overwrite!
+                        File.Copy(_PathToServerUpdaterFile, _PathToLocalUpdaterFile, true);     // local copy force overwrite!
                         Thread.Sleep(1000);
                     }
                     catch (Exception x)
@@ -127,8 +127,8 @@ namespace GoldenEye
                     }
                     try
                     {
-                        String _Path2 = System.IO.Path.GetDirectoryName(_ThisAssembly.Location);
-                        String _UpdaterExe = _Path2 + "\\" + GlobalScope.Globals.UpdaterExeFile;
+                        String _ThisDirectory = System.IO.Path.GetDirectoryName(_ThisAssembly.Location);
+                        String _UpdaterExe = _ThisDirectory + "\\" + GlobalScope.Globals.UpdaterExeFile;
                         System.Diagnostics.Process.Start(_UpdaterExe, GlobalScope.Globals.LegalUpdateKeyWord + GlobalScope.Globals.SpaceOut(_FileFromCommandLine));
                         System.Windows.Forms.Application.Exit();
                     }
@@ -200,9 +200,9 @@ namespace GoldenEye
                 if (_DragStart.X == e.X || _DragStart.Y == e.Y)     // not dragging => return
                     return;
                 Cursor = Cursors.WaitCursor;
-                Point portal = ((Control)sender).PointToClient(new Point(MousePosition.X, MousePosition.Y));
+                Point dragEnd = ((Control)sender).PointToClient(new Point(MousePosition.X, MousePosition.Y));
                 #region Calculate diameter from drag
-                Point p1 = CanvasToImg(portal);                 // end point of selection
+                Point p1 = CanvasToImg(dragEnd);                // end point of selection
                 Point p2 = CanvasToImg(_DragStart);             // start point of selection
                 Int32 _x = p2.X - p1.X;
                 Int32 _y = p2.Y - p1.Y;
@@ -230,12 +230,12 @@ namespace GoldenEye
             if (_IsLeftMouseDrag == true)
             {
                 #region Draw Mouse Selection
-                Point portal = ((Control)sender).PointToClient(new Point(MousePosition.X, MousePosition.Y));
+                Point dragEnd = ((Control)sender).PointToClient(new Point(MousePosition.X, MousePosition.Y));
                 #region Get Rectangle around Ellipse
                 Int32 _x, _y, _w, _h;
                 Rectangle _R;
-                double _dx = (_DragStart.X - portal.X);
-                double _dy = (_DragStart.Y - portal.Y);
+                double _dx = (_DragStart.X - dragEnd.X);
+                double _dy = (_DragStart.Y - dragEnd.Y);
                 Int32 _a = (Int32)Math.Round(Math.Sqrt(2) * _dx);
                 Int32 _b = (Int32)Math.Round(Math.Sqrt(2) * _dy);
                 _x = _DragStart.X - _a;
@@ -344,8 +344,8 @@ namespace GoldenEye
                 Single x2 = (i + 1) * ((float)TheHistogram.Width / (float)256);
                 Single y1 = TheHistogram.Height - _Occurences[i] * scale;
                 RectangleF section = new RectangleF(x1, y1, x2 - x1, TheHistogram.Height);
-                var brusher = new SolidBrush(Color.FromArgb(i, i, i));      // brush for drawing histogram bar
-                graph.FillRectangle(brusher, new RectangleF(x1, 0, x2 - x1, TheHistogram.Height));
+                var barBrush = new SolidBrush(Color.FromArgb(i, i, i));     // brush for drawing histogram bar
+                graph.FillRectangle(barBrush, new RectangleF(x1, 0, x2 - x1, TheHistogram.Height));
                 Brush threshold;
                 if (this._Threshold < 1)
                 {
@@ -492,11 +492,11 @@ namespace GoldenEye
             try
             {
                 Bitmap org = (Bitmap)Bitmap.FromFile(paths[0], true);
-                Bitmap jpg = new Bitmap(org.Width, org.Height);
-                Graphics gr = Graphics.FromImage(jpg);
-                gr.DrawImage(org, new Rectangle(0, 0, jpg.Width, jpg.Height), 0, 0, jpg.Width, jpg.Height, GraphicsUnit.Pixel);
+                Bitmap copy = new Bitmap(org.Width, org.Height);
+                Graphics gr = Graphics.FromImage(copy);
+                gr.DrawImage(org, new Rectangle(0, 0, copy.Width, copy.Height), 0, 0, copy.Width, copy.Height, GraphicsUnit.Pixel);
                 gr.Dispose();
-                _ImgImported = jpg;
+                _ImgImported = copy;
                 _Filename = paths[0];
             }
             catch (Exception ex)
@@ -615,8 +615,8 @@ namespace GoldenEye
                     sfd.InitialDirectory = _Dir;
                     sfd.Filter = string.Format("{0}|*{1}", _Ext.Replace(".", "").ToUpper(), _Ext);        // e.g. "JPG|*.jpg"
                     sfd.Title = "Save";
-                    DialogResult _X = sfd.ShowDialog();
-                    if (_X != System.Windows.Forms.DialogResult.OK)     // user cancelled
+                    DialogResult _Answer = sfd.ShowDialog();
+                    if (_Answer != System.Windows.Forms.DialogResult.OK)     // user cancelled
                     {
                         return;
                     }
@@ -643,8 +643,8 @@ namespace GoldenEye
                 #region Get build year as version indication
                 System.Reflection.Assembly thisAssembly = System.Reflection.Assembly.GetEntryAssembly();
                 String thisLocation = System.IO.Path.GetFullPath(thisAssembly.Location);        // full path of this executable
-                DateTime z = new System.IO.FileInfo(thisLocation).LastWriteTimeUtc;
-                lblBuild.Text = string.Format("GoldenEye\nNorthwind Labs\nJ. Doe\nBuild v{0:0000}{1:00}{2:00}", z.Year, z.Month, z.Day);
+                DateTime buildTime = new System.IO.FileInfo(thisLocation).LastWriteTimeUtc;
+                lblBuild.Text = string.Format("GoldenEye\nNorthwind Labs\nJ. Doe\nBuild v{0:0000}{1:00}{2:00}", buildTime.Year, buildTime.Month, buildTime.Day);
                 #endregion
                 lblHelp.BackColor = pnlHelp.BackColor;
                 pnlHelp.Dock = DockStyle.Fill;
