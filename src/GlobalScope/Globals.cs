@@ -32,7 +32,6 @@ namespace GlobalScope
             get
             {
                 Assembly MyAssembly = Assembly.GetEntryAssembly();
-                string FPath = System.IO.Path.GetFullPath(MyAssembly.Location);
                 // The directory is lower-cased, so compare it with other paths only after
                 // lower-casing those too.
                 return System.IO.Path.GetDirectoryName(MyAssembly.Location).ToLower();
@@ -70,7 +69,7 @@ namespace GlobalScope
             {
                 DateTime d = DateTime.Now;
                 string datum = string.Format("{0:0000}/{1:00}/{2:00} @ {3:00}:{4:00}", d.Year, d.Month, d.Day, d.Hour, d.Minute);
-                string Line1 = string.Format("{0}", datum);
+                string Line1 = datum;
                 string Line2 = string.Format("   [User] {0}", Environment.UserName);
                 string Line3 = string.Format("   [Machine] {0}", Environment.MachineName);
                 string Line4 = string.Format("   {0}", Description);
@@ -127,8 +126,8 @@ namespace GlobalScope
                 string s = "unknown user @ unknown machine on "+ datum;
                 try
                 {
-                    string user = string.Format("{0}", Environment.UserName);
-                    string machine = string.Format("{0}", Environment.MachineName);
+                    string user = Environment.UserName;
+                    string machine = Environment.MachineName;
                     s = string.Format("{0} @ machine {1} on {2}", user, machine, datum);
                 }
                 catch { }

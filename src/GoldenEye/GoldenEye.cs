@@ -146,8 +146,6 @@ namespace GoldenEye
         {
             if (e.Button == MouseButtons.Left)                      // starting point for selection
             {
-                Point _ScreenPoint = ((Control)sender).PointToScreen(new Point(e.X, e.Y));
-                _DragStart = new Point(_ScreenPoint.X, _ScreenPoint.Y);
                 _IsLeftMouseDrag = true;
                 _DragStart = new Point(e.X, e.Y);
             }
@@ -186,7 +184,7 @@ namespace GoldenEye
                         noSelected++;
                     }
                 }
-                _Threshold = (int)Math.Round((double)totalSelected / (double)noSelected);
+                _Threshold = (int)Math.Round((double)totalSelected / noSelected);
                 Perform();
             }
         }
@@ -200,7 +198,7 @@ namespace GoldenEye
                 if (_DragStart.X == e.X || _DragStart.Y == e.Y)     // not dragging => return
                     return;
                 Cursor = Cursors.WaitCursor;
-                Point dragEnd = ((Control)sender).PointToClient(new Point(MousePosition.X, MousePosition.Y));
+                Point dragEnd = ((Control)sender).PointToClient(MousePosition);
                 #region Calculate diameter from drag
                 Point p1 = CanvasToImg(dragEnd);                // end point of selection
                 Point p2 = CanvasToImg(_DragStart);             // start point of selection
@@ -230,12 +228,12 @@ namespace GoldenEye
             if (_IsLeftMouseDrag == true)
             {
                 #region Draw Mouse Selection
-                Point dragEnd = ((Control)sender).PointToClient(new Point(MousePosition.X, MousePosition.Y));
+                Point dragEnd = ((Control)sender).PointToClient(MousePosition);
                 #region Get Rectangle around Ellipse
                 Int32 _x, _y, _w, _h;
                 Rectangle _R;
-                double _dx = (_DragStart.X - dragEnd.X);
-                double _dy = (_DragStart.Y - dragEnd.Y);
+                double _dx = _DragStart.X - dragEnd.X;
+                double _dy = _DragStart.Y - dragEnd.Y;
                 Int32 _a = (Int32)Math.Round(Math.Sqrt(2) * _dx);
                 Int32 _b = (Int32)Math.Round(Math.Sqrt(2) * _dy);
                 _x = _DragStart.X - _a;
@@ -265,7 +263,7 @@ namespace GoldenEye
             pboxOriginal.Image = (Image)_ImgImported.Clone();
             Graphics g = Graphics.FromImage(pboxOriginal.Image);
             Int32 scale = (int)Math.Ceiling(_ImgImported.Width / (float)pboxOriginal.Width);
-            Pen pen = new Pen(_SelectionColor, (float)scale);
+            Pen pen = new Pen(_SelectionColor, scale);
             pen.DashStyle = DashStyle.Dash;
             g.DrawEllipse(pen, _Selection.R);
             Brush brush = new SolidBrush(_SelectionColor);
@@ -336,12 +334,12 @@ namespace GoldenEye
             Bitmap TheHistogram = new Bitmap(pboxHist.Width, pboxHist.Height);
             Graphics graph = Graphics.FromImage(TheHistogram);
             graph.Clear(Color.White);               // background
-            Single scale = (float)TheHistogram.Height / (float)_Occurences.Max();     // ratio between numbers of occurrences and graph height
+            Single scale = (float)TheHistogram.Height / _Occurences.Max();     // ratio between numbers of occurrences and graph height
             #region Draw bars
             for (Int32 i = 255; i >= 0; i--)
             {
-                Single x1 = i * ((float)TheHistogram.Width / (float)256);
-                Single x2 = (i + 1) * ((float)TheHistogram.Width / (float)256);
+                Single x1 = i * ((float)TheHistogram.Width / 256);
+                Single x2 = (i + 1) * ((float)TheHistogram.Width / 256);
                 Single y1 = TheHistogram.Height - _Occurences[i] * scale;
                 RectangleF section = new RectangleF(x1, y1, x2 - x1, TheHistogram.Height);
                 var barBrush = new SolidBrush(Color.FromArgb(i, i, i));     // brush for drawing histogram bar
@@ -368,7 +366,7 @@ namespace GoldenEye
             if (_Selection == null)
                 return;
             Cursor = Cursors.WaitCursor;
-            _Threshold = (Int32)Math.Round((double)e.X / (double)pboxHist.Width * 256.0);
+            _Threshold = (Int32)Math.Round((double)e.X / pboxHist.Width * 256.0);
             Perform();
             Cursor = Cursors.Default;
         }
@@ -389,10 +387,10 @@ namespace GoldenEye
         private Point CanvasToImg(Point P)      // Position must be in Image Coordinates (start measuring upleft at zero)
         {
             #region Convert [p1 relative to screen layout] to [p2 relative to original image]
-            Double Wlayout = (Double)pboxOriginal.Width;
-            Double Hlayout = (Double)pboxOriginal.Height;
-            Double Wim = (Double)_ImgImported.Width;
-            Double Him = (Double)_ImgImported.Height;
+            Double Wlayout = pboxOriginal.Width;
+            Double Hlayout = pboxOriginal.Height;
+            Double Wim = _ImgImported.Width;
+            Double Him = _ImgImported.Height;
             Double scaleX = Wlayout / Wim;
             Double scaleY = Hlayout / Him;
             Int32 x = (Int32)Math.Round(P.X / scaleX);
@@ -404,10 +402,10 @@ namespace GoldenEye
         private Point ImgToCanvas(Point P)      // convert img coordinates to canvas coords
         {
             #region Convert [p1 relative to original image] to [p2 relative to screen layout]
-            Double Wlayout = (Double)pboxOriginal.Width;
-            Double Hlayout = (Double)pboxOriginal.Height;
-            Double Wim = (Double)_ImgImported.Width;
-            Double Him = (Double)_ImgImported.Height;
+            Double Wlayout = pboxOriginal.Width;
+            Double Hlayout = pboxOriginal.Height;
+            Double Wim = _ImgImported.Width;
+            Double Him = _ImgImported.Height;
             Double scaleX = Wlayout / Wim;
             Double scaleY = Hlayout / Him;
             Int32 x = (Int32)Math.Round(P.X * scaleX);
@@ -421,7 +419,7 @@ namespace GoldenEye
             #region Show threshold marker
             if (_Threshold > 0)
             {
-                float x = ((float)this.pboxHist.Width / (float)256 * _Threshold);
+                float x = ((float)this.pboxHist.Width / 256 * _Threshold);
                 PointF p1 = new PointF(x, 0);
                 PointF p2 = new PointF(x, this.pboxHist.Height);
                 Pen ThresholdLine = new Pen(_ColorThresholdBar, 2);
@@ -519,8 +517,8 @@ namespace GoldenEye
             pboxOriginal.Width = 600;                       // max. image size
             pboxOriginal.Height = 553;
             #region stretch image to canvas and keep aspect ratio
-            Double ratioW = (Double)pboxOriginal.Width / (Double)_ImgImported.Width;
-            Double ratioH = (Double)pboxOriginal.Height / (Double)_ImgImported.Height;
+            Double ratioW = (Double)pboxOriginal.Width / _ImgImported.Width;
+            Double ratioH = (Double)pboxOriginal.Height / _ImgImported.Height;
             Int32 theHeight = pboxOriginal.Height;
             Int32 theWidth = pboxOriginal.Width;
             if (ratioH > ratioW)
@@ -538,8 +536,8 @@ namespace GoldenEye
             pboxResult.Height = theHeight;
             pboxOriginal.Visible = true;
             #region put picture boxes in centre
-            Int32 x = (Int32)Math.Floor((double)((pnlOriginal.Width - pboxOriginal.Width) / 2.0));
-            Int32 y = (Int32)Math.Floor((double)((pnlOriginal.Height - pboxOriginal.Height) / 2.0));
+            Int32 x = (Int32)Math.Floor((pnlOriginal.Width - pboxOriginal.Width) / 2.0);
+            Int32 y = (Int32)Math.Floor((pnlOriginal.Height - pboxOriginal.Height) / 2.0);
             pboxOriginal.Location = new Point(x, y);
             pboxResult.Location = new System.Drawing.Point(x, y);
             #endregion

@@ -24,13 +24,13 @@ namespace GoldenEye
             // Squared semi-axis of the inscribed ellipse along X; for a rectangle from Left 10 to
             // Right 30 this is ((10-30)/2)^2 = 100. The sign of the difference drops out when
             // squared.
-            aa = Math.Pow(((double)_R.Left - (double)_R.Right) / (double)2, 2);
-            bb = Math.Pow(((double)_R.Top - (double)_R.Bottom) / (double)2, 2);
+            aa = Math.Pow(((double)_R.Left - _R.Right) / 2, 2);
+            bb = Math.Pow(((double)_R.Top - _R.Bottom) / 2, 2);
             // The centre is rounded to whole pixels; for Left 10 and Right 31 it becomes 20
             // (banker's rounding of 20.5), so the ellipse test is done around a slightly shifted
             // centre for odd sizes.
-            cX = Math.Round(((double)_R.Left + (double)_R.Right) / (double)2);
-            cY = Math.Round(((double)_R.Top + (double)_R.Bottom) / (double)2);
+            cX = Math.Round(((double)_R.Left + _R.Right) / 2);
+            cY = Math.Round(((double)_R.Top + _R.Bottom) / 2);
         }
         /// <summary>
         /// Returns the rectangle defines this selection.
@@ -132,7 +132,7 @@ namespace GoldenEye
             xpart = Math.Pow(p.X - cX, 2) / aa;
             ypart = Math.Pow(p.Y - cY, 2) / bb;
             total = xpart + ypart;
-            if (total <= (double)1)
+            if (total <= 1)
                 return true;
             else
                 return false;
