@@ -13,6 +13,7 @@ namespace GoldenEye
     public partial class GoldenEye : Form
     {
         private Image _ImgImported = null;                  // image imported
+        private System.Drawing.Imaging.ImageFormat _ImgFormat = null;   // file format of the image imported
         private Point _DragStart = new Point(0, 0);         // mouse drag start location
         private Boolean _IsLeftMouseDrag = false;
         private String _Filename = "";
@@ -246,6 +247,7 @@ namespace GoldenEye
                 Pen pen = new Pen(_SelectingColor, 1);
                 pen.DashStyle = DashStyle.Dash;
                 e.Graphics.DrawEllipse(pen, _R);
+                pen.Dispose();
                 #endregion
             }
         }
@@ -272,6 +274,8 @@ namespace GoldenEye
             g.FillEllipse(brush, R);
             pboxOriginal.Refresh();                      // to erase the selecting ellipse if dragging
             g.Dispose();
+            pen.Dispose();
+            brush.Dispose();
             //
             // show selection also in result
             //
@@ -280,6 +284,7 @@ namespace GoldenEye
             SelectedOnly.Clear(this.pnlResult.BackColor);                 // background = panel colour
             TextureBrush SelectedRegion = new TextureBrush(_ImgImported);
             SelectedOnly.FillEllipse(SelectedRegion, _Selection.R);
+            SelectedRegion.Dispose();
             pboxResult.Image = result;
             lblSavedAs.Text = "";
             SelectedOnly.Dispose();
@@ -306,6 +311,7 @@ namespace GoldenEye
                 }
             }
             #endregion
+            b.Dispose();
             return Values;
         }
         private Int32[] Occurences()            // returns occurrences of colour group
@@ -355,8 +361,11 @@ namespace GoldenEye
                     else threshold = new SolidBrush(_ColorBelowThreshold);
                 }
                 graph.FillRectangle(threshold, section);
+                barBrush.Dispose();
+                threshold.Dispose();
             }
             #endregion
+            graph.Dispose();
             #region Set image and graphics
             this.pboxHist.Image = TheHistogram;
             #endregion
@@ -424,6 +433,7 @@ namespace GoldenEye
                 PointF p2 = new PointF(x, this.pboxHist.Height);
                 Pen ThresholdLine = new Pen(_ColorThresholdBar, 2);
                 e.Graphics.DrawLine(ThresholdLine, p1, p2);
+                ThresholdLine.Dispose();
             }
             #endregion
         }
@@ -441,6 +451,7 @@ namespace GoldenEye
             Bitmap result = new Bitmap(_ImgImported);
             Graphics g = Graphics.FromImage(result);
             g.Clear(_ColorBelowThreshold);      // just to get the bitmap coloured; result to be shown later
+            g.Dispose();
             #endregion
             for (Int32 x = x1; x < x2; x++)
             {
@@ -476,6 +487,7 @@ namespace GoldenEye
             // show result in selection
             TextureBrush colouredRegion = new TextureBrush(result);
             resG.FillEllipse(colouredRegion, _Selection.R);
+            colouredRegion.Dispose();
             pboxResult.Image = background;              // show result of thresholding
             lblSavedAs.Text = "";
             resG.Dispose();
@@ -495,6 +507,8 @@ namespace GoldenEye
                 gr.DrawImage(org, new Rectangle(0, 0, copy.Width, copy.Height), 0, 0, copy.Width, copy.Height, GraphicsUnit.Pixel);
                 gr.Dispose();
                 _ImgImported = copy;
+                _ImgFormat = org.RawFormat;
+                org.Dispose();                                  // release the file
                 _Filename = paths[0];
             }
             catch (Exception ex)
@@ -620,7 +634,7 @@ namespace GoldenEye
                     }
                     _SaveFilename = sfd.FileName;
                 }
-                pboxResult.Image.Save(_SaveFilename, _ImgImported.RawFormat);       // save the image on disk
+                pboxResult.Image.Save(_SaveFilename, _ImgFormat);       // save the image on disk
                 lblSavedAs.Text = string.Format("Saved as {0}", new FileInfo(_SaveFilename).Name);
 
                 lblSavedAs.Location = new Point(pnlResult.Width + pnlResult.Location.X - lblSavedAs.Width, lblSavedAs.Location.Y);

@@ -202,7 +202,8 @@ namespace GoldenEye.Tests
                 ClickHistogram(app);
                 save();
                 string saved = string.Format("bond_C{0:00}.bmp", Share(app));
-                Assert.True(File.Exists(Path.Combine(Images(app), saved)));
+                using (Image image = Image.FromFile(Path.Combine(Images(app), saved)))
+                    Assert.Equal(ImageFormat.Bmp, image.RawFormat);             // in the original's format
                 Assert.Equal("Saved as " + saved, app.Get<Label>("lblSavedAs").Text);
             }
         }
